@@ -4,7 +4,6 @@ using Android.Views;
 using Android.Widget;
 using Android.Content;
 using Android.Content.Res;
-using Android.Graphics;
 using Android.Util;
 using Android;
 

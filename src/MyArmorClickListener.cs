@@ -3,9 +3,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using System.Collections.Generic;
-using Java.Interop;
 using Android.Runtime;
-using Android.Icu.Text;
 
 namespace TotKArmor
 {

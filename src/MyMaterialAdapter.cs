@@ -3,7 +3,6 @@ using Android.App;
 using Android.Views;
 using Android.Widget;
 using Android.Content;
-using Android.Graphics;
 using Android;
 
 

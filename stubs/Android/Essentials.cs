@@ -1,0 +1,23 @@
+// Stand-in for Xamarin.Essentials' Android calls (Platform.Init, Platform.OnRequestPermissionsResult),
+// which its netstandard build lacks.
+using Android.App;
+using Android.Content.PM;
+using Android.OS;
+
+namespace Xamarin.Essentials
+{
+    public static class Platform
+    {
+        public static Activity CurrentActivity { get; private set; }
+
+        public static void Init(Activity activity, Bundle bundle)
+        {
+            CurrentActivity = activity;
+        }
+
+        /// <summary>No permission request is ever pending here, so a result has nothing to complete.</summary>
+        public static void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
+        {
+        }
+    }
+}
