@@ -217,11 +217,11 @@ namespace TotKArmor
         {
             string filename = "Armors.txt";
             string line = "";
+            GVars.ArmorList.Clear();
             using (var reader = new StreamReader(Assets.Open(filename)))
             {
                 while ((line = reader.ReadLine()) != null)
                 {
-                    // Entries are only appended here; the list is not cleared first.
                     GVars.ArmorList.Add(new Armor(line)); 
                 }
             }
@@ -231,6 +231,7 @@ namespace TotKArmor
         {
             string filename = "Materials.txt";
             string line = "";
+            GVars.MaterialList.Clear();
             using (var reader = new StreamReader(Assets.Open(filename)))
             {
                 while ((line = reader.ReadLine()) != null)

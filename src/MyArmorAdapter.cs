@@ -106,13 +106,12 @@ namespace TotKArmor
                         tM1.Visibility = ViewStates.Visible;
                         tM1.Text = item.CountSet[item.Level, 0]
                             .ToString() + " " + item.ResourceSet[item.Level, 0];
-                        // Long names get a smaller size; names of 14 characters or fewer keep
-                        // whatever size the recycled view last had.
+                        // Long names get a smaller size, all others the normal size.
                         if (item.ResourceSet[item.Level, 0].Length > 20)
                         {
                             tM1.SetTextSize(ComplexUnitType.Px, smallSize);
                         }
-                        else if (item.ResourceSet[item.Level, 0].Length > 14)
+                        else
                         {
                             tM1.SetTextSize(ComplexUnitType.Px, normalSize);
                         }
@@ -132,7 +131,7 @@ namespace TotKArmor
                         {
                             tM1.SetTextSize(ComplexUnitType.Px, smallSize);
                         }
-                        else if (item.ResourceSet[item.Level, 0].Length > 14)
+                        else
                         {
                             tM1.SetTextSize(ComplexUnitType.Px, normalSize);
                         }
@@ -151,7 +150,7 @@ namespace TotKArmor
                         {
                             tM2.SetTextSize(ComplexUnitType.Px, smallSize);
                         }
-                        else if (item.ResourceSet[item.Level, 1].Length > 14)
+                        else
                         {
                             tM2.SetTextSize(ComplexUnitType.Px, normalSize);
                         }
@@ -170,7 +169,7 @@ namespace TotKArmor
                         {
                             tM3.SetTextSize(ComplexUnitType.Px, smallSize);
                         }
-                        else if (item.ResourceSet[item.Level, 2].Length > 14)
+                        else
                         {
                             tM3.SetTextSize(ComplexUnitType.Px, normalSize);
                         }
@@ -189,7 +188,7 @@ namespace TotKArmor
                         {
                             tM4.SetTextSize(ComplexUnitType.Px, smallSize);
                         }
-                        else if (item.ResourceSet[item.Level, 3].Length > 14)
+                        else
                         {
                             tM4.SetTextSize(ComplexUnitType.Px, normalSize);
                         }
@@ -208,11 +207,14 @@ namespace TotKArmor
                     tM3.Visibility = ViewStates.Gone;
                     tM4.Visibility = ViewStates.Gone;
 
-                    // When FindDesc is "0" the text is left as is, so a recycled row can show an
-                    // earlier piece's text.
+                    // "0" is the stored marker for no find description.
                     if(item.FindDesc != "0")
                     {
                         tBonus.Text = item.FindDesc;
+                    }
+                    else
+                    {
+                        tBonus.Text = "";
                     }
                 }
             }

@@ -28,11 +28,9 @@ namespace TotKArmor.Tests
             Directory.Delete(saveFolder, true);
         }
 
+        /// <summary>Starts the activity again in the same process, as a relaunch after Quit does.</summary>
         static MainActivity Start()
         {
-            // Each start is a new process, whose static lists start empty.
-            GVars.ArmorList.Clear();
-            GVars.MaterialList.Clear();
             return (MainActivity)Launcher.Program.Start();
         }
 
@@ -124,6 +122,7 @@ namespace TotKArmor.Tests
             File.AppendAllLines(save, new[] { "not a save line", "99|1" });
             app = Start();
             Assert.Equal("Armor in Inventory: 5\nArmor to Aquire: 1\nUpgrades Gained: 16\nUpgrades Remaining: 0", Text(app, Resource.Id.textStats));
+            Assert.Equal(6, GVars.MaterialList.Count);
         }
 
         [Fact]
