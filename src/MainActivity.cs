@@ -75,39 +75,39 @@ namespace TotKArmor
             buttonMaterials = FindViewById<Button>(Resource.Id.buttonMaterials);
 
 
-            buttonResetArmor.Click += (i, j) =>
+            buttonResetArmor.Click += (sender, e) =>
             {
                 ClickResetArmor(0);
             };
-            buttonNoArmor.Click += (i, j) =>
+            buttonNoArmor.Click += (sender, e) =>
             {
                 ClickResetArmor(1);
             };
-            buttonBaseArmor.Click += (i, j) =>
+            buttonBaseArmor.Click += (sender, e) =>
             {
                 ClickResetArmor(2);
             };
-            buttonMaxArmor.Click += (i, j) =>
+            buttonMaxArmor.Click += (sender, e) =>
             {
                 ClickResetArmor(3);
             };
-            buttonQuit.Click += (i, j) =>
+            buttonQuit.Click += (sender, e) =>
             {
                 ClickQuit();
             };
-            buttonMain.Click += (i, j) =>
+            buttonMain.Click += (sender, e) =>
             {
                 ShowMain();
             };
-            buttonInventory.Click += (i, j) =>
+            buttonInventory.Click += (sender, e) =>
             {
                 ShowArmorList(1);
             };
-            buttonArmor.Click += (i, j) =>
+            buttonArmor.Click += (sender, e) =>
             {
                 ShowArmorList(2);
             };
-            buttonMaterials.Click += (i, j) =>
+            buttonMaterials.Click += (sender, e) =>
             {
                 ShowMaterialList();
             };
@@ -125,11 +125,11 @@ namespace TotKArmor
             int countHave = GVars.ArmorList.Count(item => item.Level>=0);
             int countNew = GVars.ArmorList.Count(item => item.Level<0);
             int countUp = GVars.ArmorList.Where(item => item.Level>0).Sum(item => item.Level);
-            int countMs = GVars.ArmorList.Sum(item => item.MaxLevel);
+            int countMax = GVars.ArmorList.Sum(item => item.MaxLevel);
             textStats.Text = "Armor in Inventory: " + countHave.ToString() + 
                 "\nArmor to Aquire: " + countNew.ToString() + 
                 "\nUpgrades Gained: " + countUp.ToString() + 
-                "\nUpgrades Remaining: " + (countMs - countUp).ToString();
+                "\nUpgrades Remaining: " + (countMax - countUp).ToString();
         }
 
         public void HideNavigation()
@@ -144,11 +144,11 @@ namespace TotKArmor
             else
             {
                 View decorView = this.Window.DecorView;
-                var uIOptions = (int)decorView.SystemUiVisibility;
+                var uiOptions = (int)decorView.SystemUiVisibility;
                 // The existing flags are OR'ed in rather than replaced. ImmersiveSticky lets a
                 // swipe show the bar briefly without clearing the flags.
-                uIOptions |= (int)(SystemUiFlags.HideNavigation | SystemUiFlags.Immersive | SystemUiFlags.ImmersiveSticky);
-                decorView.SystemUiVisibility = (StatusBarVisibility)uIOptions;
+                uiOptions |= (int)(SystemUiFlags.HideNavigation | SystemUiFlags.Immersive | SystemUiFlags.ImmersiveSticky);
+                decorView.SystemUiVisibility = (StatusBarVisibility)uiOptions;
             }
         }
 
@@ -196,11 +196,11 @@ namespace TotKArmor
             int countHave = GVars.ArmorList.Count(item => item.Level >= 0);
             int countNew = GVars.ArmorList.Count(item => item.Level < 0);
             int countUp = GVars.ArmorList.Where(item => item.Level > 0).Sum(item => item.Level);
-            int countMs = GVars.ArmorList.Sum(item => item.MaxLevel);
+            int countMax = GVars.ArmorList.Sum(item => item.MaxLevel);
             textStats.Text = "Armor in Inventory: " + countHave.ToString() +
                 "\nArmor to Aquire: " + countNew.ToString() +
                 "\nUpgrades Gained: " + countUp.ToString() +
-                "\nUpgrades Remaining: " + (countMs - countUp).ToString();
+                "\nUpgrades Remaining: " + (countMax - countUp).ToString();
         }
 
         /// <summary>
@@ -319,11 +319,11 @@ namespace TotKArmor
             int countHave = GVars.ArmorList.Count(item => item.Level >= 0);
             int countNew = GVars.ArmorList.Count(item => item.Level < 0);
             int countUp = GVars.ArmorList.Where(item => item.Level > 0).Sum(item => item.Level);
-            int countMs = GVars.ArmorList.Sum(item => item.MaxLevel);
+            int countMax = GVars.ArmorList.Sum(item => item.MaxLevel);
             textStats.Text = "Armor in Inventory: " + countHave.ToString() +
                 "\nArmor to Aquire: " + countNew.ToString() +
                 "\nUpgrades Gained: " + countUp.ToString() +
-                "\nUpgrades Remaining: " + (countMs - countUp).ToString();
+                "\nUpgrades Remaining: " + (countMax - countUp).ToString();
         }
 
         public void ShowArmorList(int mode)

@@ -41,13 +41,12 @@ namespace TotKArmor
                 view = context.LayoutInflater.Inflate(Resource.Layout.mymateriallayout, null);
             }
             TextView tName = view.FindViewById<TextView>(Resource.Id.txtMName);
-            // Despite its name this field shows the needed count, not a level.
-            TextView tLevel = view.FindViewById<TextView>(Resource.Id.txtMCount);
+            TextView tNeeded = view.FindViewById<TextView>(Resource.Id.txtMCount);
             Material item = materialList[position];
 
             tName.Text = item.Name;
             // Shows the count still needed from CountNeededMaterial, not Total.
-            tLevel.Text = item.Needed.ToString();
+            tNeeded.Text = item.Needed.ToString();
             return view;
         }
 
