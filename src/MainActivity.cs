@@ -136,7 +136,7 @@ namespace TotKArmor
         {
             // API 30 and above use the insets controller. InsetsController can be null, so the
             // call is guarded. The portrait lock is set only on this branch.
-            if ((int)Build.VERSION.SdkInt > 29)
+            if (Build.VERSION.SdkInt > BuildVersionCodes.Q)
             {
                 this.Window.InsetsController?.Hide(WindowInsets.Type.NavigationBars());
                 RequestedOrientation = ScreenOrientation.Portrait;

@@ -51,6 +51,7 @@ namespace Android.OS
 
     public enum BuildVersionCodes
     {
+        Q = 29
     }
 
     public static class Build
