@@ -23,8 +23,7 @@ namespace TotKArmor
         /// </summary>
         public static AdView CustomBuild(this AdView ad)
         {
-            AdRequest.Builder AB = new AdRequest.Builder();
-            ad.LoadAd(AB.Build());
+            ad.LoadAd(new AdRequest.Builder().Build());
             return ad;
         }
     }

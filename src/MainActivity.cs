@@ -253,8 +253,7 @@ namespace TotKArmor
                     // pieces are left out, so on load they keep the level read from Armors.txt.
                     if (item.Level >= 0)
                     {
-                        string str = item.Id.ToString() + "|" + item.Level.ToString();
-                        writer.WriteLine(str);
+                        writer.WriteLine(item.Id.ToString() + "|" + item.Level.ToString());
                     }
                 }
             }
